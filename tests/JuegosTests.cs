@@ -36,6 +36,17 @@ public class JuegosTests
 		return Object.FindObjectOfType<DataController>().paneles;
 	}
 
+	// Las fichas de letras que se ven
+	private static IEnumerable<string> Fichas()
+	{
+		return Enumerable.Range(1, GameConstants.MAX_LETRAS_PALABRA).Select(i => GameConstants.ESPACIO_LETRAS + i).Where(f => Objeto(f));
+	}
+
+	private static string[] Letras(string palabra)
+	{
+		return Paneles().SelectMany(p => p.palabras).First(p => p.palabra == palabra).letras;
+	}
+
 	private static bool ErrorSuena()
 	{
 		return Objeto(GameConstants.GAME_CONTROLLER).GetComponent<AudioSource>().isPlaying;
@@ -58,13 +69,11 @@ public class JuegosTests
 	public void JuegaLlenaLosHuecosEnOrdenYMuestraElFin()
 	{
 		SceneManager.LoadScene("Juega");
-		string palabra = Imagen(GameConstants.FICHA_IMAGEN);
-		string[] letras = Paneles().SelectMany(p => p.palabras).First(p => p.palabra == palabra).letras;
-		IEnumerable<string> fichas = Enumerable.Range(1, GameConstants.MAX_LETRAS_PALABRA).Select(i => GameConstants.ESPACIO_LETRAS + i).Where(f => Objeto(f));
-		Assert.Equal(letras.OrderBy(l => l), fichas.Select(Texto).OrderBy(l => l));
+		string[] letras = Letras(Imagen(GameConstants.FICHA_IMAGEN));
+		Assert.Equal(letras.OrderBy(l => l), Fichas().Select(Texto).OrderBy(l => l));
 
 		// Una ficha equivocada no llena nada
-		string mala = fichas.First(f => Texto(f) != letras[0]);
+		string mala = Fichas().First(f => Texto(f) != letras[0]);
 		Programa.Tocar("GameController.clickLetra " + mala);
 		Assert.Equal(GameConstants.TG_ERROR, Objeto(mala).GetComponentInChildren<Animator>().ultimoTrigger);
 		Assert.True(ErrorSuena());
@@ -73,7 +82,7 @@ public class JuegosTests
 		for(int i = 0; i < letras.Length; i++)
 		{
 			Assert.Null(Objeto(GameConstants.END_GAME_PANEL));
-			string ficha = fichas.First(f => Texto(f) == letras[i]);
+			string ficha = Fichas().First(f => Texto(f) == letras[i]);
 			Programa.Tocar("GameController.clickLetra " + ficha);
 			Assert.Equal(letras[i], Texto(GameConstants.LETRA_INCOGNITA + (i + 1)));
 			Assert.Null(Objeto(ficha));
@@ -86,8 +95,7 @@ public class JuegosTests
 	{
 		SceneManager.LoadScene("Juega");
 		string palabra = Imagen(GameConstants.FICHA_IMAGEN);
-		string primera = Paneles().SelectMany(p => p.palabras).First(p => p.palabra == palabra).letras[0];
-		Programa.Tocar("GameController.clickLetra " + Enumerable.Range(1, 10).Select(i => GameConstants.ESPACIO_LETRAS + i).First(f => Objeto(f) && Texto(f) == primera));
+		Programa.Tocar("GameController.clickLetra " + Fichas().First(f => Texto(f) == Letras(palabra)[0]));
 
 		Programa.Tocar("GameController.Reload");
 		Assert.Equal(palabra, Imagen(GameConstants.FICHA_IMAGEN));

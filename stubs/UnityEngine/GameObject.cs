@@ -30,7 +30,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			return GameObject.escena.Where(o => o.activeInHierarchy).SelectMany(o => o.componentes).FirstOrDefault(type.IsInstanceOfType);
+			return GameObject.ComponentesActivos().FirstOrDefault(type.IsInstanceOfType);
 		}
 	}
 
@@ -46,6 +46,12 @@ namespace UnityEngine
 			this.name = name;
 			escena.Add(this);
 			AddComponent<Transform>();
+		}
+
+		// Los componentes de los objetos activos de la escena
+		internal static IEnumerable<Component> ComponentesActivos()
+		{
+			return escena.Where(o => o.activeInHierarchy).SelectMany(o => o.componentes);
 		}
 
 		public Transform transform { get { return GetComponent<Transform>(); } }
@@ -85,7 +91,11 @@ namespace UnityEngine
 			T c = GetComponent<T>();
 			foreach(Transform hijo in transform)
 			{
-				c = c ?? hijo.gameObject.GetComponentInChildren<T>();
+				if(c)
+				{
+					break;
+				}
+				c = hijo.gameObject.GetComponentInChildren<T>();
 			}
 			return c;
 		}

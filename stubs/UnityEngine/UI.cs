@@ -55,7 +55,7 @@ namespace UnityEngine.SceneManagement
 			EventSystems.EventSystem.current.SetSelectedGameObject(null);
 			escenas[sceneName]();
 
-			List<MonoBehaviour> scripts = GameObject.escena.Where(o => o.activeInHierarchy).SelectMany(o => o.componentes).OfType<MonoBehaviour>().ToList();
+			List<MonoBehaviour> scripts = GameObject.ComponentesActivos().OfType<MonoBehaviour>().ToList();
 			scripts.ForEach(s => Llamar(s, "Awake"));
 			scripts.ForEach(s => Llamar(s, "Start"));
 		}
