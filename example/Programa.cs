@@ -1,5 +1,4 @@
 using System;
-using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -37,8 +36,8 @@ public static class Programa
 
 		Type tipo = typeof(GameConstants).Assembly.GetType(llamada[0]);
 		UnityEngine.Object script = tipo == null ? null : UnityEngine.Object.FindObjectOfType(tipo);
-		MethodInfo metodo = script ? tipo.GetMethod(llamada.Last()) : null;
-		if(!script || llamada.Length != 2 || metodo == null)
+		MethodInfo metodo = script && llamada.Length == 2 ? tipo.GetMethod(llamada[1]) : null;
+		if(metodo == null)
 		{
 			Console.WriteLine("No existe " + partes[0]);
 			return;
