@@ -244,6 +244,10 @@ public class GameControllerAbecedario : MonoBehaviour {
                 {
                     fichaBtn.GetComponent<AudioSource>().clip = clip;
                 }
+                else
+                {
+                    fichaBtn.GetComponent<AudioSource>().clip = null;
+                }
 
             if (sprite)
             {
@@ -267,9 +271,8 @@ public class GameControllerAbecedario : MonoBehaviour {
                 }
                 else
                 {
-                    // Past the first character, the panel letter itself is inserted, so an
-                    // accented letter there loses its accent.
-                    textoPalabraFinal = textoPalabraAcentos.Substring(0, indice) + "<color=#FF0000>" + letraAbecedario + "</color>" + textoPalabraAcentos.Substring(indice + 1);
+                    // Past the first character the accented character is coloured too.
+                    textoPalabraFinal = textoPalabraAcentos.Substring(0, indice) + "<color=#FF0000>" + palabraColor + "</color>" + textoPalabraAcentos.Substring(indice + 1);
                 }
                 // Type 1 lowercases the whole string; the tag text is lowercase-tolerant in Unity
                 // rich text.
@@ -283,6 +286,8 @@ public class GameControllerAbecedario : MonoBehaviour {
             else
             {
                 Debug.Log("Falta la imagen de :" + textoPalabraAcentos);
+                fichaImagen.GetComponent<Image>().sprite = null;
+                texto.GetComponent<Text>().text = string.Empty;
             }
 		}
 	}
@@ -355,12 +360,14 @@ public class GameControllerAbecedario : MonoBehaviour {
     //Funcion para el onclick del boton de la letra de panel en abecedario
     public void SelecionarLetraPanel(int indice)
     {
-        // Arrow visibility is not updated here, so it keeps the state from the last Next or
-        // Previous.
         activePanel = null;
         panelIndex = indice;
 
         SetCargarPanelAbecedarioMayus (indice);
+
+        // The arrows are set as in Start for the chosen index.
+        fichaPrev.SetActive(!(indice == 0 || (indice >= 7 && GameConstants.VERSION_APP_LITE.Equals(v))));
+        fichaNext.SetActive(!(indice == 25 || (indice >= 6 && GameConstants.VERSION_APP_LITE.Equals(v))));
     }
 	#endregion
 }

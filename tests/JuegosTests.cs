@@ -168,10 +168,17 @@ public class JuegosTests
 		// La letra acentuada conserva su acento en rojo
 		Assert.Equal("<color=#FF0000>Á</color>RBOL", Texto("Text_Ficha1"));
 
+		// La letra elegida pone las flechas como al abrir
+		Programa.Tocar("GameControllerAbecedario.SelecionarLetraPanel 6");
+		Assert.Null(Objeto("ButtonDer"));
+		Assert.NotNull(Objeto("ButtonIzq"));
+
 		// Si la letra no es la primera, se colorea dentro de la palabra
 		Programa.Tocar("GameControllerAbecedario.SelecionarLetraPanel 17");
 		Assert.Equal("Q", Imagen("Imagen_FichaLetra"));
 		Assert.Equal("ES<color=#FF0000>Q</color>UÍ", Texto("Text_Ficha1"));
+		Programa.Tocar("GameControllerAbecedario.SelecionarLetraPanel 21");
+		Assert.Equal("BA<color=#FF0000>Ú</color>L", Texto("Text_Ficha5"));
 	}
 
 	[Fact]
