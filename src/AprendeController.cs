@@ -208,9 +208,7 @@ public class AprendeController : MonoBehaviour
 	private Sprite obtenerImagen (string palabra)
 	{
 		// Returns null when no sprite has that name.
-		Sprite s = sprites.ToList().Find(s1 => s1.name.ToUpper() == palabra.ToUpper());
-
-		return s;
+		return sprites.ToList().Find(s => s.name.ToUpper() == palabra.ToUpper());
 	}
 		
 	// Obtenemos los indices en orden al azar

@@ -204,9 +204,7 @@ public class GameController : MonoBehaviour
 	private Sprite obtenerImagen(string palabra)
 	{
 		Debug.Log("obtenerimagen: " + palabra);
-		Sprite s = sprites.ToList().Find(s1 => s1.name.ToUpper() == palabra.ToUpper());
-
-		return s;
+		return sprites.ToList().Find(s => s.name.ToUpper() == palabra.ToUpper());
 	}
 
 	// Activamos los espacios de letras,  tenemos que medir la palabra
