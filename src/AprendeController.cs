@@ -186,7 +186,7 @@ public class AprendeController : MonoBehaviour
 		{
 			Transform foto = aprende.transform.FindChild(GameConstants.FICHA_IMAGEN + "_" + i);
 			// Cargamos la imagen
-			foto.transform.FindChild("Vibracion").GetComponent<Image>().sprite = imagenesRandom[randomImagenes[i-1]];
+			foto.FindChild("Vibracion").GetComponent<Image>().sprite = imagenesRandom[randomImagenes[i-1]];
 		}
 	}
 		
@@ -232,7 +232,7 @@ public class AprendeController : MonoBehaviour
 		// as correct.
 		if(foto.sprite.name.Equals(imagenCorrecta.name))
 		{
-			endGamePanel.gameObject.SetActive(true);
+			endGamePanel.SetActive(true);
 		}
 		else
 		{

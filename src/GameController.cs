@@ -165,12 +165,12 @@ public class GameController : MonoBehaviour
 			// ocultamos los huecos de las letras
 			Transform hueco = huecoLetras.transform.FindChild(GameConstants.ESPACIO_LETRAS + i);
 			// ocultamos el texto y el botton
-			hueco.transform.GetComponentInChildren<Text>().text = string.Empty;
+			hueco.GetComponentInChildren<Text>().text = string.Empty;
 			hueco.gameObject.SetActive(false);
 
 			// Ocultamos las letras de la palabra
 			hueco = huecosPalabras.transform.FindChild(GameConstants.LETRA_INCOGNITA + i);
-			hueco.transform.GetComponent<Text>().text = string.Empty;
+			hueco.GetComponent<Text>().text = string.Empty;
 			hueco.gameObject.SetActive(false);
 		}
 	}
@@ -311,7 +311,7 @@ public class GameController : MonoBehaviour
 			// The end panel appears once every letter has been placed.
 			if(indexLetra >= palabra.letras.Length)
 			{
-				endGamePanel.gameObject.SetActive(true);
+				endGamePanel.SetActive(true);
 			}
 		}
 		else

@@ -159,15 +159,15 @@ public class GameControllerAbecedario : MonoBehaviour {
 		for (int i = 1; i <= GameConstants.MAX_LETRAS_PALABRA; i++) {
 			// esconder las letras clocadas
 			huecoLetra = huecoLetras.transform.FindChild (GameConstants.ESPACIO_LETRAS + i).gameObject;
-			letraText = huecoLetra.transform.GetComponentInChildren<Text> ();
+			letraText = huecoLetra.GetComponentInChildren<Text> ();
 			letraText.text = string.Empty;
-			huecoLetra.gameObject.SetActive (false);
+			huecoLetra.SetActive (false);
 
 			// esconder las letras de la incognita
 			huecoLetra = huecosPalabras.transform.FindChild (GameConstants.LETRA_INCOGNITA + i).gameObject;
-			letraText = huecoLetra.transform.GetComponent<Text> ();
+			letraText = huecoLetra.GetComponent<Text> ();
 			letraText.text = string.Empty;
-			huecoLetra.gameObject.SetActive (false);
+			huecoLetra.SetActive (false);
 		}
 	}
 
