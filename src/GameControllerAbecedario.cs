@@ -120,7 +120,7 @@ public class GameControllerAbecedario : MonoBehaviour {
                 if (spriteList == null || spriteList.Count == 0)
                 {
                     Debug.Log("No tenemos la imagen de la palabra:" + palabra);
-                }else if (spriteList != null && spriteList.Count > 1)
+                }else if (spriteList.Count > 1)
                 {
                     Debug.Log("Hay mas de una imagen para la palabra:" + palabra);
                 }
@@ -129,7 +129,7 @@ public class GameControllerAbecedario : MonoBehaviour {
                 {
                     Debug.Log("No tenemos el sonido de la palabra:" + palabra);
                 }
-                else if (audioClipList != null && audioClipList.Count > 1)
+                else if (audioClipList.Count > 1)
                 {
                     Debug.Log("Hay mas de un sonido para la palabra:" + palabra);
                 }
@@ -212,9 +212,8 @@ public class GameControllerAbecedario : MonoBehaviour {
     /// Imagen_Ficha0..6, Text_Ficha0..6 and Ficha0..6.
     /// </summary>
     private void CargarImagenes(PanelData panel){
-        string letraAbecedario;
         List<PalabraData> palabrasPanel = panel.palabras;
-		letraAbecedario = panel.letra;
+		string letraAbecedario = panel.letra;
 
 		Sprite sprite;
 
