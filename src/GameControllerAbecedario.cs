@@ -109,9 +109,9 @@ public class GameControllerAbecedario : MonoBehaviour {
         List<PanelData> paneles = dataCtrll.paneles;
         foreach(PanelData panel in paneles)
         {
-            foreach(PalabraData palabraX in panel.palabras)
+            foreach(PalabraData palabraData in panel.palabras)
             {
-                string palabra = palabraX.palabra;
+                string palabra = palabraData.palabra;
 
                 List<Sprite> spriteList = sprites.ToList().FindAll(s => s.name.ToUpper() == palabra.ToUpper());
                 List<AudioClip> audioClipList = palabrasSonido.ToList().FindAll(s => s.name.ToUpper() == palabra.ToUpper());
@@ -228,9 +228,9 @@ public class GameControllerAbecedario : MonoBehaviour {
         for (int i = 0; i < maxRandomPalabras; i++){
 			fichaImagen = GameObject.Find ("Imagen_Ficha" + i);
            
-            PalabraData palabraX = palabrasPanel[i];
-            string textoPalabraAcentos = palabraX.palabra.ToUpper();
-            var textoPalabra = QuitAccents(palabraX.palabra.ToUpper());
+            PalabraData palabraData = palabrasPanel[i];
+            string textoPalabraAcentos = palabraData.palabra.ToUpper();
+            var textoPalabra = QuitAccents(palabraData.palabra.ToUpper());
 
             var texto = GameObject.Find("Text_Ficha" + i);
             var fichaBtn = GameObject.Find("Ficha" + i);
